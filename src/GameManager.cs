@@ -96,8 +96,8 @@ public class GameManager : MonoBehaviour {
 		if(Application.loadedLevelName!="Tutorial_Level")
 		{
 			// Mission 1 levels 1 to 10 use Levels[0..9] and store LevelBeingPlayed 1 to 10.
-			// Mission 2 uses Levels[10..19] and stores 11 to 20, so the stored value is
-			// (mission-1)*10 + LevelNo.
+			// Mission 2 uses Levels[10..19] and stores 11 to 20; the level screen saves its LevelNo
+			// over all missions (11 to 20), so the switch reads LevelNo-10.
 			if(PlayerPrefs.GetInt("MissionSelected")==1)
 			{
 				switch (PlayerPrefs.GetInt("LevelNo"))
@@ -146,7 +146,7 @@ public class GameManager : MonoBehaviour {
 			}
 			else if(PlayerPrefs.GetInt("MissionSelected")==2)
 			{
-				switch (PlayerPrefs.GetInt("LevelNo"))
+				switch (PlayerPrefs.GetInt("LevelNo")-10)
 				{
 					case 1:
 					Levels[10].SetActive(true);	

@@ -66,8 +66,9 @@ public class LevelUIController : MonoBehaviour {
 		Debug.Log("unlocked stages "+unlockedLevels);
 		for(int i=0;i<stagesArray.Length;i++)
 		{
-			// Index i is open when i < unlockedLevels; with 3, indices 0 to 2 open.
-			if(i<unlockedLevels)
+			// Index i is open when its level over all missions is at most unlockedLevels; with 3 in
+			// mission 1, indices 0 to 2 open, with 13 in mission 2, indices 0 to 2 open.
+			if(i+(Singleton<GameController>.Instance.SelectedMission-1)*10<unlockedLevels)
 			{
 				// Only unlocked stages get their collider enabled; locked ones keep the state the
 				// scene gave them.

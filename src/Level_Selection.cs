@@ -31,9 +31,8 @@ public class Level_Selection : MonoBehaviour
 		PlayerPrefs.SetInt("Mission1_Levels", 10);
 		num = PlayerPrefs.GetInt("Mission1_Levels");
 		
-		// Returns 0 when the key has never been saved, which draws every level locked, not just
-		// levels 2 to 10.
-		UnlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
+		// Level 1 is open when the key has never been saved.
+		UnlockedLevels = PlayerPrefs.GetInt("UnlockedLevels", 1);
 	}
 	
 	// Update is called once per frame

@@ -486,6 +486,7 @@ public class NGUI_inGameController : MonoBehaviour
 	
 	public void OnNext_Click()
 	{
+		AudioListener.volume = 1.0f;
 		Cam.GetComponent<AudioListener>().enabled = true;
 		Time.timeScale = 1;
 		print(PlayerPrefs.GetInt("LevelNo"));

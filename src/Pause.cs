@@ -21,8 +21,7 @@ public class Pause : MonoBehaviour
 	void Start () 
 	{
 		Cam = GameObject.FindGameObjectWithTag("MainCamera");
-		// The camera listener is muted as soon as this component starts and is not turned back on
-		// here.
+		// The camera listener is muted as soon as this component starts; Resume turns it back on.
 		Cam.GetComponent<AudioListener>().enabled = false;
 
 		Car = gameObject.GetComponent<CarControl_GUI>().Car;
@@ -49,6 +48,7 @@ public class Pause : MonoBehaviour
 		if(GUI.Button(new Rect(550,340,260,100),"", Resume))
 		{
 			Time.timeScale = 1;
+			Cam.GetComponent<AudioListener>().enabled = true;
 			gameObject.GetComponent<CarControl_GUI>().enabled = true;
 			Car.GetComponent<CarControllerV2>().enabled = true;
 			MobileGUI_GasPedal.guiTexture.enabled = true;

@@ -202,7 +202,7 @@ public class SceneController : MonoBehaviour {
         }
         else
         {
-            time= " 00 : "+seconds;
+            time= " 00:"+seconds;
             if(seconds<10)
             {
                 time= " 00:0"+seconds;

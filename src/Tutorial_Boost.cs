@@ -7,7 +7,7 @@ public class Tutorial_Boost : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-	
+		check = true;
 	}
 	
 	// Update is called once per frame
@@ -17,7 +17,7 @@ public class Tutorial_Boost : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// check is never set to true in the code shown, so this message needs it set from outside.
+	/// Shows the boost message once, the first time Car1 enters the trigger after load.
 	/// </summary>
 	void OnTriggerEnter(Collider OtherObject)
 	{

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// On the scene's "GameOverCollider": ends the race the way GameManager.GameOver does when the
+/// fuel runs out.
+/// </summary>
+public class CarFall_GameOver : MonoBehaviour {
+	
+	public GameObject GameOver_Dialouge;
+	
+	/// <summary>
+	/// The car body and the pedals are only active once the race runs, so everything is looked up
+	/// here.
+	/// </summary>
+	public void Cone_GameOver()
+	{
+		GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioListener>().enabled=false;
+		Time.timeScale=0;
+		GameObject.FindGameObjectWithTag("Player").GetComponent<CarControllerV2>().enabled=false;
+		GameObject.Find("GasPedal").guiTexture.enabled=false;
+		GameObject.Find("HandBrake").guiTexture.enabled=false;
+		GameObject.Find("InGame_GUI").SetActive(false);
+		GameOver_Dialouge.SetActive(true);
+	}
+}

@@ -7,13 +7,17 @@ using UnityEngine;
 public class CarFall_GameOver : MonoBehaviour {
 	
 	public GameObject GameOver_Dialouge;
+	private bool Over;
 	
 	/// <summary>
 	/// The car body and the pedals are only active once the race runs, so everything is looked up
-	/// here.
+	/// here. The race ends once: a second cone of the same crash changes nothing.
 	/// </summary>
 	public void Cone_GameOver()
 	{
+		if(Over)
+			return;
+		Over=true;
 		GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioListener>().enabled=false;
 		Time.timeScale=0;
 		GameObject.FindGameObjectWithTag("Player").GetComponent<CarControllerV2>().enabled=false;

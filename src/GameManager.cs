@@ -97,7 +97,8 @@ public class GameManager : MonoBehaviour {
 		{
 			// Mission 1 levels 1 to 10 use Levels[0..9] and store LevelBeingPlayed 1 to 10.
 			// Mission 2 uses Levels[10..19] and stores 11 to 20; the level screen saves its LevelNo
-			// over all missions (11 to 20), so the switch reads LevelNo-10.
+			// over all missions (11 to 20), so the switch reads LevelNo-10. Mission 3 levels 21 to 30
+			// use Levels[20..29] and store LevelNo itself.
 			if(PlayerPrefs.GetInt("MissionSelected")==1)
 			{
 				switch (PlayerPrefs.GetInt("LevelNo"))
@@ -189,6 +190,11 @@ public class GameManager : MonoBehaviour {
 					PlayerPrefs.SetInt("LevelBeingPlayed",20);
 					break;
 				}
+			}
+			else if(PlayerPrefs.GetInt("MissionSelected")==3 && PlayerPrefs.GetInt("LevelNo")>20 && PlayerPrefs.GetInt("LevelNo")<=30)
+			{
+				Levels[PlayerPrefs.GetInt("LevelNo")-1].SetActive(true);
+				PlayerPrefs.SetInt("LevelBeingPlayed",PlayerPrefs.GetInt("LevelNo"));
 			}
 			// This runs after the level object is activated, so the FindGameObjectWithTag("Level")
 			// call inside can return it.

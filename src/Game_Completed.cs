@@ -216,10 +216,11 @@ public class Game_Completed : MonoBehaviour {
 		}
 		GC_Coins.text = TotalCoins.ToString();
 		
-		// Runs after CurrentLevel has been incremented, so the unlock check sees the new value.
-		if(PlayerPrefs.GetInt("CurrentLevel")==PlayerPrefs.GetInt("UnlockedLevels"))
+		// Runs after CurrentLevel has been incremented, so a first clear of the furthest level
+		// leaves it one above the grid's UnlockedLevels (1 when never saved) and opens the next one.
+		if(PlayerPrefs.GetInt("CurrentLevel")==PlayerPrefs.GetInt("UnlockedLevels",1)+1)
 		{
-			PlayerPrefs.SetInt("UnlockedLevels",PlayerPrefs.GetInt("UnlockedLevels")+1);
+			PlayerPrefs.SetInt("UnlockedLevels",PlayerPrefs.GetInt("UnlockedLevels",1)+1);
 		}
 		
 		Singleton<GameController>.Instance.UnlockNextStage();

@@ -17,11 +17,11 @@ public class Pause : MonoBehaviour
 	float ScreenX = 1280;
 	float ScreenY = 800;
 	
-	// Use this for initialization
-	void Start () 
+	// Runs on each pause, when PauseUI enables this component
+	void OnEnable () 
 	{
 		Cam = GameObject.FindGameObjectWithTag("MainCamera");
-		// The camera listener is muted as soon as this component starts; Resume turns it back on.
+		// The camera listener is muted each time this component is enabled; Resume turns it back on.
 		Cam.GetComponent<AudioListener>().enabled = false;
 
 		Car = gameObject.GetComponent<CarControl_GUI>().Car;

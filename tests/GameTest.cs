@@ -79,7 +79,7 @@ public abstract class GameTest : IDisposable
 		r.gm.GameOver_Dialouge = r.dialog;
 		r.gm.RemainingTime = new AudioClip();
 		r.gm.CarBody = Enumerable.Range(1, 4).Select(n => Tagged(Panel("Car" + n, typeof(Rigidbody), typeof(BoxCollider), typeof(CarControllerV2), typeof(CarBooster)), "Player")).ToArray();
-		r.gm.Levels = Panels("Level", 20, "Level");
+		r.gm.Levels = Panels("Level", 30, "Level");
 		r.gm.Cams = new[] { Go("Cam0", typeof(Camera)), Panel("Cam1"), Panel("Cam2"), Panel("Cam3") };
 		r.gm.Tutorial_Level = Panel("TutorialTrack");
 		r.gm.Building_1 = Go("Building");
@@ -96,6 +96,17 @@ public abstract class GameTest : IDisposable
 		r.ui.Tips = Panels("Tip", 8);
 		r.ui.GameOver_Collider = GameObject.Find("GameOverCollider");
 		return r;
+	}
+
+	// The race's finish line and its results dialog.
+	protected static Game_Completed Finish()
+	{
+		GameObject dialog = Panel("GameComplete");
+		foreach (string n in new[] { "Fuel_Remaining", "Coins", "Score" })
+			Go(n).AddComponent<UILabel>().transform.parent = dialog.transform;
+		Game_Completed finish = Go("Finish", typeof(AudioSource), typeof(MeshCollider), typeof(BoxCollider)).AddComponent<Game_Completed>();
+		finish.GameComplete_Dialouge = dialog;
+		return finish;
 	}
 
 	// The helicopter mission: the helicopter with its hose, the HUD, one LevelMetaGamePlay per level

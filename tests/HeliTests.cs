@@ -191,6 +191,7 @@ public class HeliTests : GameTest
 		Assert.Equal(0, GameOvers);
 		Host.Run(0.2f);
 		Assert.Equal(1, GameOvers);
+		heli.SendMessage("OnCollisionEnter", new Collision(Tagged(Go("Ground"), "Ground")));
 		Host.Run(6);
 		Assert.Equal(1, GameOvers);
 	}

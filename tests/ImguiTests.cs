@@ -39,6 +39,24 @@ public class ImguiTests : GameTest
 		Click(160, 300);
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelNo"));
 		Assert.Equal("Level", Scene);
+		// A first clear of level 1 opens the grid's level 2; a replay of it opens nothing more.
+		PlayerPrefs.SetInt("MissionSelected", 1);
+		PlayerPrefs.SetInt("CurrentLevel", 1);
+		for (int next = 2; next <= 3; next++)
+		{
+			PlayerPrefs.SetInt("LevelNo", 1);
+			Race r = BuildRace();
+			Game_Completed finish = Finish();
+			Host.Run(2.5f);
+			Trigger(finish, r.Car);
+			Host.Run(1.55f);
+			Host.Open("MainMenu");
+			Go("Grid").AddComponent<Level_Selection>().LevelSelectionSkin = Skin();
+			Host.Frame();
+			Click(160 + 220 * (next - 1), 300);
+			Assert.Equal(next == 2 ? 2 : 1, PlayerPrefs.GetInt("LevelNo"));
+			Assert.Equal(next == 2 ? "Level" : "MainMenu", Scene);
+		}
 	}
 
 	[Fact]
@@ -77,14 +95,16 @@ public class ImguiTests : GameTest
 		car.GetComponent<CarBooster>().Speed = 40;
 		GameObject gas = Go("GasPedal", typeof(GUITexture));
 		Go("HandBrake", typeof(GUITexture));
-		GameObject controls = Go("Controls", typeof(MotionBlur));
+		GameObject controls = Panel("Controls", typeof(MotionBlur));
 		CarControl_GUI carControl = controls.AddComponent<CarControl_GUI>();
 		carControl.Car = car;
 		Pause pause = controls.AddComponent<Pause>();
 		pause.enabled = false;
 		PauseUI hud = controls.AddComponent<PauseUI>();
 		hud.CarControlGUI = Skin();
+		controls.SetActive(true);
 		Host.Frame();
+		Assert.True(cam.GetComponent<AudioListener>().enabled);
 		Host.Click(1190, 50);
 		Host.Frame();
 		Assert.Equal(0, Time.timeScale);
@@ -98,6 +118,11 @@ public class ImguiTests : GameTest
 		Assert.True(!pause.enabled && carControl.enabled);
 		Assert.True(car.GetComponent<CarControllerV2>().enabled && gas.guiTexture.enabled);
 		Assert.True(cam.GetComponent<AudioListener>().enabled);
+		Host.Click(1190, 50);
+		Host.Frame();
+		Assert.False(cam.GetComponent<AudioListener>().enabled);
+		Host.Click(680, 390);
+		Host.Frame();
 		Host.Click(110, 590);
 		Host.Frame();
 		Assert.False(hud.Forward);

@@ -45,15 +45,18 @@ public class RaceTests : GameTest
 		Assert.False(r.ui.Bannner[13].activeSelf);
 	}
 
-	[Fact]
-	public void RaceSetup_MissionTwoShowsTheLevelTheLevelScreenSaved()
+	[Theory]
+	[InlineData(2, 13)]
+	[InlineData(3, 21)]
+	public void RaceSetup_MissionsTwoAndThreeShowTheLevelTheLevelScreenSaved(int mission, int level)
 	{
-		PlayerPrefs.SetInt("MissionSelected", 2);
-		PlayerPrefs.SetInt("LevelNo", 13);
+		PlayerPrefs.SetInt("MissionSelected", mission);
+		PlayerPrefs.SetInt("LevelNo", level);
 		Race r = BuildRace();
 		Host.Frame();
-		Assert.True(r.gm.Levels[12].activeSelf);
-		Assert.Equal(13, PlayerPrefs.GetInt("LevelBeingPlayed"));
+		Assert.True(r.gm.Levels[level - 1].activeSelf);
+		Assert.Equal(1, r.gm.Levels.Count(l => l.activeSelf));
+		Assert.Equal(level, PlayerPrefs.GetInt("LevelBeingPlayed"));
 	}
 
 	[Fact]
@@ -192,35 +195,37 @@ public class RaceTests : GameTest
 		Host.Touch(TouchPhase.Began);
 		Host.Frame();
 		Assert.True(!r.ui.Tips[0].activeSelf && r.ui.Tips[1].activeSelf && car.BrakeCheck);
-		r.ui.TiltClicked();
-		Assert.Equal(1, PlayerPrefs.GetInt("Tilt"));
-		Assert.True(!car.steeringWheelControl && car.useAccelerometerForSteer);
 
 		CheckPoints check = Go("Check1", typeof(MeshRenderer)).AddComponent<CheckPoints>();
+		check.Cam = Panel("CheckCam");
+		check.Boost_Arrow = Panel("BoostArrow");
+		r.ui.Bannner[14].name = "Cone";
 		Host.Frame();
 		Trigger(check, r.Car);
 		Assert.True(r.ui.Bannner[14].activeSelf && r.ui.Bannner[17].activeSelf);
 		Assert.True(car.Stop);
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(check.GetComponent<MeshRenderer>().enabled);
-		r.ui.Bannner[14].SetActive(false);
+		Host.Run(1);
+		Host.Touch(TouchPhase.Began);
+		Host.Frame();
+		Assert.True(!r.ui.Bannner[14].activeSelf && r.ui.Bannner[15].activeSelf);
+		Assert.True(check.Cam.activeSelf && check.Boost_Arrow.activeSelf && check.Arrow_Destroyer);
+		Assert.Equal(1, Time.timeScale);
+		Host.Run(0.45f);
+		Assert.True(car.Stop);
+		Host.Run(0.1f);
+		Assert.False(car.Stop);
 		Trigger(check, r.Car);
 		Assert.False(r.ui.Bannner[14].activeSelf);
+		r.ui.TiltClicked();
+		Assert.Equal(1, PlayerPrefs.GetInt("Tilt"));
+		Assert.True(!car.steeringWheelControl && car.useAccelerometerForSteer);
 
 		r.ui.Tutorial_Completed();
 		Host.Frame();
 		Assert.Equal(new[] { 1, 0, 8000, 1, 1 }, new[] { "Car", "Car1_Boost", "TotalCoins", "CurrentLevel", "Tutorial" }.Select(k => PlayerPrefs.GetInt(k)));
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-	}
-
-	Game_Completed Finish()
-	{
-		GameObject dialog = Panel("GameComplete");
-		foreach (string n in new[] { "Fuel_Remaining", "Coins", "Score" })
-			Go(n).AddComponent<UILabel>().transform.parent = dialog.transform;
-		Game_Completed finish = Go("Finish", typeof(AudioSource), typeof(MeshCollider), typeof(BoxCollider)).AddComponent<Game_Completed>();
-		finish.GameComplete_Dialouge = dialog;
-		return finish;
 	}
 
 	static string Text(string label) { return GameObject.Find(label).GetComponent<UILabel>().text; }
@@ -254,18 +259,18 @@ public class RaceTests : GameTest
 
 	// First clear (the furthest level) pays 8000 and a per-level step and opens exactly the next
 	// level; a replay pays 2000 and a smaller step. Score is fuel left times the mission's rate.
+	// GameManager takes the level played from the level screen's LevelNo.
 	[Theory]
 	[InlineData(1, 4, 4, 10400, 1500, 5)]
 	[InlineData(1, 4, 6, 2600, 1500, 6)]
 	[InlineData(2, 13, 13, 20000, 1850, 14)]
 	[InlineData(2, 13, 15, 5000, 1850, 15)]
-	[InlineData(3, 1, 1, 8000, 2800, 2)]
+	[InlineData(3, 21, 21, 26000, 2800, 22)]
 	[InlineData(3, 21, 22, 6500, 2800, 22)]
 	public void Finish_CoinsAndScoreByMission(int mission, int level, int furthest, int coins, int rate, int furthestAfter)
 	{
 		PlayerPrefs.SetInt("MissionSelected", mission);
 		PlayerPrefs.SetInt("LevelNo", level);
-		PlayerPrefs.SetInt("LevelBeingPlayed", level);
 		PlayerPrefs.SetInt("CurrentLevel", furthest);
 		PlayerPrefs.SetInt("TotalCoins", 100);
 		gc.SelectedLevel = level;
@@ -286,8 +291,10 @@ public class RaceTests : GameTest
 	{
 		Race r = BuildRace();
 		Cone_GameOver cone = Go("Cone").AddComponent<Cone_GameOver>();
+		Cone_GameOver cone2 = Go("Cone").AddComponent<Cone_GameOver>();
 		Host.Run(2.5f);
 		cone.SendMessage("OnCollisionEnter", new Collision(r.Car));
+		cone2.SendMessage("OnCollisionEnter", new Collision(r.Car));
 		Host.Run(0.45f);
 		Assert.False(r.dialog.activeSelf);
 		Host.Run(0.1f);

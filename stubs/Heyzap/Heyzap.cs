@@ -31,6 +31,7 @@ public static class HZIncentivizedAd
 	}
 	public static void fetch(string tag) { Debug.Log("HZIncentivizedAd.fetch " + tag); }
 	public static void setDisplayListener(AdDisplayListener displayListener) { listener = displayListener; }
+	internal static void Clear() { available = false; listener = null; shownTag = null; }
 
 	/// <summary>A test's own call: reports the shown ad's result to the listener the script set.</summary>
 	public static void Report(string adState)

@@ -95,7 +95,7 @@ namespace UnityEngine
 			Scenes = new List<string> { "MainMenu", "Level" };
 			Application.pending = null; Application.loadedLevel = 0; Application.loadedLevelName = "MainMenu";
 			Loads.Clear(); URLs.Clear(); Errors.Clear(); Quit = false;
-			HZIncentivizedAd.available = false; HZIncentivizedAd.setDisplayListener(null);
+			HZIncentivizedAd.Clear();
 			OpenIABPurchaseHandler.answerPaid = false; OpenIABEventManager.Clear();
 		}
 

@@ -64,8 +64,8 @@ public class GameManager : MonoBehaviour {
 		// it the reloaded race would stay frozen.
 		Time.timeScale=1;
 		// Only values 1 to 4 show a body; any other stored value leaves every CarBody inactive.
-		// Car 1 maps to CarBody[0], and so on.
-		switch (PlayerPrefs.GetInt("Car"))
+		// Car 1 maps to CarBody[0], and so on; the tutorial always shows car 1.
+		switch (Application.loadedLevelName=="Tutorial_Level" ? 1 : PlayerPrefs.GetInt("Car"))
 		{
 			case 1:
 			CarBody[0].SetActive(true);

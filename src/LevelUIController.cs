@@ -143,6 +143,7 @@ public class LevelUIController : MonoBehaviour {
 		
 			Singleton<GameController>.Instance.SelectedLevel=lvl;
 			startClicked();
+			return;
 		}
 		
 		else if (lvl == 8)
@@ -164,6 +165,7 @@ public class LevelUIController : MonoBehaviour {
 		
 			Singleton<GameController>.Instance.SelectedLevel=lvl;
 			startClicked();
+			return;
 		}
 		
 		else if (lvl == 15)
@@ -184,6 +186,7 @@ public class LevelUIController : MonoBehaviour {
 		
 			Singleton<GameController>.Instance.SelectedLevel=lvl;
 			startClicked();
+			return;
 		}
 		
 		else if (lvl == 24)
@@ -492,8 +495,7 @@ public class LevelUIController : MonoBehaviour {
 				}
 			break;
 			
-			// Levels 1 and 13, levels above 20 and the car-gated levels whose car check passed all
-			// start directly.
+			// Levels 1 and 13 and the other levels above 20 start directly.
 			default:
 					PlayerPrefs.SetInt("LevelNo",lvl);
 					startClicked();

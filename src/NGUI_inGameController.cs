@@ -513,13 +513,16 @@ public class NGUI_inGameController : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Has no stop condition, so it drains 0.1 every 0.05 s for as long as the object lives.
+	/// Drains 0.1 every 0.05 s until the bar is empty.
 	/// </summary>
 	IEnumerator NitroBoost1()
 	{
 		yield return new WaitForSeconds(0.05f);
 		NitroBar.value -= 0.1f;
-		StartCoroutine(NitroBoost1());
+		if(NitroBar.value > 0)
+		{
+			StartCoroutine(NitroBoost1());
+		}
 	}
 	
 	IEnumerator NitroBoost2()

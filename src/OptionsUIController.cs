@@ -17,6 +17,7 @@ public class OptionsUIController : MonoBehaviour
     public GameObject Touch;
     void Awake()
     {
+        slider.sliderValue = PlayerPrefs.GetFloat("sensitivity", slider.sliderValue);
     }
     
     void Start()

@@ -99,12 +99,12 @@ public class SceneController : MonoBehaviour {
         
     }
     /// <summary>
-    /// Each water hit adds 0.02 percent, so reaching 100 takes 5000 hits. After completion, further
-    /// hits are ignored.
+    /// Each water hit adds 0.02 percent, so reaching 100 takes 5000 hits. After completion or game
+    /// over, further hits are ignored.
     /// </summary>
     public void incrementRescued()
     {
-        if(isGameCompleted)
+        if(isGameCompleted || isGameOver)
             return;
        
         rescued=rescued+.02f;

@@ -36,9 +36,9 @@ public class Singleton<T> : MonoBehaviour where T : class
     {
         get
         {
-            // If no instance exists, one is added to the persistent manager object, so the
-            // property never returns null for a MonoBehaviour T.
-            if (_instance == null)
+            // If no live instance exists (none yet, or a destroyed one), one is added to the
+            // persistent manager object, so the property never returns null for a MonoBehaviour T.
+            if ((_instance as Object) == null)
             {
                 _instance = SingletonManager.gameObject.AddComponent(typeof(T)) as T;
             }

@@ -91,12 +91,13 @@ public class MenuTests : GameTest
 	{
 		Host.Prefab("Settings", () =>
 		{
-			OptionsUIController o = Tagged(Go("Settings", typeof(AudioSource)), "Settings").AddComponent<OptionsUIController>();
+			OptionsUIController o = Tagged(Panel("Settings", typeof(AudioSource)), "Settings").AddComponent<OptionsUIController>();
 			o.Music = Go("MusicButton").AddComponent<UISprite>();
 			o.Sound = Go("SoundButton").AddComponent<UISprite>();
 			o.slider = Go("Sensitivity").AddComponent<UISlider>();
 			o.Tilt = Go("Tilt");
 			o.Touch = Go("Touch");
+			o.gameObject.SetActive(true);
 			return o.gameObject;
 		});
 		m.settingPressed();
@@ -108,8 +109,10 @@ public class MenuTests : GameTest
 	public void Settings_TogglesMusicSoundControlAndSensitivity_BackCloses()
 	{
 		GameObject music = Go("Music", typeof(AudioSource));
+		PlayerPrefs.SetFloat("sensitivity", 0.3f);
 		MainMenuUiController m = Menu();
 		OptionsUIController o = Settings(m);
+		Assert.Equal(0.3f, o.slider.value);
 		Assert.True(o.Touch.activeSelf);
 		Assert.False(o.Tilt.activeSelf);
 		o.MusicClicked();
@@ -200,6 +203,12 @@ public class MenuTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("MissionSelected"));
 		Assert.Equal(2, gc.SelectedMission);
 		Assert.Equal("LevelSelection", Scene);
+		// A GameController placed in a scene dies with it; Instance then gives a live one.
+		GameController placed = Go("GameController").AddComponent<GameController>();
+		Application.LoadLevel("Level");
+		Host.Frame();
+		Assert.False(placed);
+		Assert.True(Singleton<GameController>.Instance);
 	}
 
 	[Theory]

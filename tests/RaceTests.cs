@@ -164,16 +164,20 @@ public class RaceTests : GameTest
 		Assert.Equal(button == 2 ? 5 : 4, PlayerPrefs.GetInt("LevelNo"));
 	}
 
-	[Fact]
-	public void Tutorial_ControlChoiceStepsCheckpointAndCompletion()
+	// With no car saved, or another car saved, the tutorial still drives car 1.
+	[Theory]
+	[InlineData(0)]
+	[InlineData(2)]
+	public void Tutorial_ControlChoiceStepsCheckpointAndCompletion(int saved)
 	{
-		PlayerPrefs.SetInt("Car", 0);
+		PlayerPrefs.SetInt("Car", saved);
 		Race r = BuildRace("Tutorial_Level");
-		r.gm.CarBody[0].SetActive(true);
 		r.ui.Bannner[0].name = "Welcome";
 		r.ui.Bannner[9].name = "Controller";
 		r.ui.Tips[0].name = "Accelerator";
 		Host.Frame();
+		Assert.Same(r.gm.CarBody[0], r.Car);
+		Assert.False(r.gm.CarBody[1].activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Car"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Car1_Boost"));
 		Assert.True(r.ui.ChooseControl.activeSelf);

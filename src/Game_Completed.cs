@@ -156,17 +156,17 @@ public class Game_Completed : MonoBehaviour {
 		if(PlayerPrefs.GetInt("MissionSelected")==1)
 		{
 			Ic_1t=800;
-			Ic_R=System.Convert.ToInt32(200);
+			Ic_R=200;
 		}
 		else if(PlayerPrefs.GetInt("MissionSelected")==2)
 		{
 			Ic_1t=1000;
-			Ic_R=System.Convert.ToInt32(250);
+			Ic_R=250;
 		}
 		else if(PlayerPrefs.GetInt("MissionSelected")==3)
 		{
 			Ic_1t=900;
-			Ic_R=System.Convert.ToInt32(225);
+			Ic_R=225;
 		}
 		print(PlayerPrefs.GetInt("LevelBeingPlayed"));
 		print(PlayerPrefs.GetInt("CurrentLevel"));

@@ -12,7 +12,7 @@ public  int  levelNo;
 	{
 		// Every click goes to the first LevelUIController found, so the scene should hold only
 		// one.
-		levelUIController=GameObject.FindObjectOfType<LevelUIController>() as LevelUIController;
+		levelUIController=GameObject.FindObjectOfType<LevelUIController>();
 	}
 	
 	// Use this for initialization

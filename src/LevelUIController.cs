@@ -23,7 +23,6 @@ public class LevelUIController : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{		
-		int unlockedMissions=Singleton<GameController>.Instance.getUnlockedMissions();
 		print (PlayerPrefs.GetInt("LevelNo"));
 		// A mission before the furthest unlocked one counts as finished, so all its stages open.
 		if (Singleton<GameController>.Instance.SelectedMission < Singleton<GameController>.Instance.getUnlockedMissions())

@@ -80,8 +80,6 @@ public class MainMenuUiController : MonoBehaviour
     } 
     void showBanner()
     {
-        int buyAdds = PlayerPrefs.GetInt("AddsBought", 0);
-        
         GameObject ads = GameObject.FindGameObjectWithTag("Admob");
         if(ads != null)
         {
